@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class minusgiznserdca : MonoBehaviour
+{
+    public void minusGizn()
+    {
+        Destroy(gameObject);
+    }
+}

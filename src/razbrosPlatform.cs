@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class razbrosPlatform : MonoBehaviour
+{
+    void Start()
+    {
+       
+    }
+}
