@@ -34,14 +34,16 @@ public class UpravlenieBashney : MonoBehaviour
     {
         // Direction depends on which side of the tower the corner marker sits; a turn starts only
         // when the player is nearly still vertically and no turn is already running.
-        if (igrok.GetComponent<upravlenieIgrokom>().ugolpovorota.transform.position.x > transform.position.x && Mathf.Abs(igrok.GetComponent<upravlenieIgrokom>().playerVelocity.y) < 0.4f && !povorotvlevo && !povorotvpravo)
+        GameObject ugol = igrok.GetComponent<upravlenieIgrokom>() ? igrok.GetComponent<upravlenieIgrokom>().ugolpovorota : igrok.GetComponent<upravlenieIgrokVMiniIgre>().ugolpovorota;
+        float skorostY = igrok.GetComponent<upravlenieIgrokom>() ? igrok.GetComponent<upravlenieIgrokom>().playerVelocity.y : igrok.GetComponent<upravlenieIgrokVMiniIgre>().playerVelocity.y;
+        if (ugol.transform.position.x > transform.position.x && Mathf.Abs(skorostY) < 0.4f && !povorotvlevo && !povorotvpravo)
         {
             // Saved local position of the player at the start of the turn.
             pologenieIgroka = igrok.transform.localPosition;
             povorotvpravo = true;
         }
 
-        if (igrok.GetComponent<upravlenieIgrokom>().ugolpovorota.transform.position.x < transform.position.x && Mathf.Abs(igrok.GetComponent<upravlenieIgrokom>().playerVelocity.y) < 0.4f && !povorotvpravo && !povorotvlevo)
+        if (ugol.transform.position.x < transform.position.x && Mathf.Abs(skorostY) < 0.4f && !povorotvpravo && !povorotvlevo)
         {
             pologenieIgroka = igrok.transform.localPosition;
             povorotvlevo = true;
