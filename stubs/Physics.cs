@@ -99,7 +99,8 @@ namespace UnityEngine
         internal static IEnumerable<Collider> Colliders() => Host.Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
 
         /// <summary>Moves the object's box along y, then x, then z, each axis stopped at the first
-        /// non-trigger collider of another object; returns 1 for each axis that was stopped.</summary>
+        /// non-trigger collider of another object ahead (one it sinks into a little pushes it back out);
+        /// returns 1 for each axis that was stopped.</summary>
         internal static Vector3 Sweep(GameObject mover, Bounds box, Vector3 motion)
         {
             const float eps = 1e-4f;
@@ -113,8 +114,8 @@ namespace UnityEngine
                 foreach (var o in others)
                 {
                     if (Enumerable.Range(0, 3).Any(b => b != a && (box.min[b] >= o.max[b] - eps || box.max[b] <= o.min[b] + eps))) continue;
-                    if (d > 0 && o.min[a] >= box.max[a] - eps && o.min[a] < box.max[a] + d) { d = MathF.Max(0, o.min[a] - box.max[a]); stopped = true; }
-                    if (d < 0 && o.max[a] <= box.min[a] + eps && o.max[a] > box.min[a] + d) { d = MathF.Min(0, o.max[a] - box.min[a]); stopped = true; }
+                    if (motion[a] > 0 && o.min[a] > box.center[a] && o.min[a] < box.max[a] + d) { d = MathF.Min(d, o.min[a] - box.max[a]); stopped = true; }
+                    if (motion[a] < 0 && o.max[a] < box.center[a] && o.max[a] > box.min[a] + d) { d = MathF.Max(d, o.max[a] - box.min[a]); stopped = true; }
                 }
                 var step = Vector3.zero;
                 step[a] = d;

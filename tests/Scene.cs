@@ -1,6 +1,8 @@
 // The scene helper the tests share: objects named, tagged and joined as a scene joins them.
 using System;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,6 +43,11 @@ public abstract class Scene
         for (int i = 0; i < n; i++) Host.Frame(dt);
     }
 
+    protected static void Set(object o, string field, object value) =>
+        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
+
+    protected static Animator Anim(Component c) => c.GetComponent<Animator>();
+
     protected static GameObject Tower(bool comp = true)
     {
         var tower = Box("bashnyKub", 0, 5, 0, new Vector3(12, 12, 12), true);
@@ -48,17 +55,25 @@ public abstract class Scene
         return tower;
     }
 
-    /// <summary>The floor (top at y 0) and the player "Igrok" standing on it with the keyboard script.</summary>
-    protected static upravlenieIgrokom Player(GameObject tower = null, float x = 0)
+    /// <summary>The floor (top at y 0) and "Igrok" with the controller, body and animator it carries.</summary>
+    protected static GameObject Igrok(float x, float y)
     {
-        tower = tower ?? Tower();
         Box("pol", 0, -0.5f, -2.3f, new Vector3(40, 1, 4));
         var p = new GameObject("Igrok");
-        p.transform.position = new Vector3(x, 1.01f, -2.3f);
-        p.AddComponent<CharacterController>();
+        p.transform.position = new Vector3(x, y, -2.3f);
+        var cc = p.AddComponent<CharacterController>();
+        cc.height = 2.8f;
+        cc.center = new Vector3(0, 0.08f, 0);
         p.AddComponent<Rigidbody>();
         p.AddComponent<Animator>();
-        return Add<upravlenieIgrokom>(p, u =>
+        return p;
+    }
+
+    /// <summary>The player with the keyboard script, standing on the floor unless y is given.</summary>
+    protected static upravlenieIgrokom Player(GameObject tower = null, float x = 0, float y = 1.33f)
+    {
+        tower = tower ?? Tower();
+        return Add<upravlenieIgrokom>(Igrok(x, y), u =>
         {
             u.bashny = tower;
             u.prigokButton = new GameObject("prigokButton");
@@ -69,4 +84,22 @@ public abstract class Scene
             u.iconBashny.AddComponent<MeshRenderer>();
         });
     }
+
+    protected static upravlenieIgrokVMiniIgre MiniPlayer(GameObject tower = null, float x = 0) =>
+        Add<upravlenieIgrokVMiniIgre>(Igrok(x, 1.33f), u => u.bashny = tower ?? Tower());
+
+    /// <summary>A stick whose base, 200 across, sits at the screen's origin.</summary>
+    protected static T Stick<T>() where T : Joystick
+    {
+        var g = new GameObject("stick");
+        g.AddComponent<RectTransform>();
+        var background = new GameObject("background").AddComponent<RectTransform>();
+        background.sizeDelta = new Vector2(200, 200);
+        background.SetParent(g.transform);
+        var stick = g.AddComponent<T>();
+        stick.background = background;
+        return stick;
+    }
+
+    protected static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
 }
