@@ -47,6 +47,7 @@ public abstract class Scene
         o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
 
     protected static Animator Anim(Component c) => c.GetComponent<Animator>();
+    protected static Animator Anim(GameObject g) => g.GetComponent<Animator>();
 
     protected static GameObject Tower(bool comp = true)
     {
