@@ -15,6 +15,24 @@ public abstract class Scene
         UnityEngine.Random.InitState(1);
     }
 
+    protected static GameObject Obj(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null)
+    {
+        var g = new GameObject(name);
+        g.transform.position = new Vector3(x, y, z);
+        if (parent) g.transform.SetParent(parent.transform);
+        return g;
+    }
+
+    /// <summary>A prefab tagged with its own name, so that its copies can be found.</summary>
+    protected static GameObject Prefab(string name)
+    {
+        var g = Host.Prefab(name);
+        g.tag = name;
+        return g;
+    }
+
+    protected static GameObject[] Copies(string name) => GameObject.FindGameObjectsWithTag(name);
+
     /// <summary>An object with a box collider (size 1 unless given) at the position.</summary>
     protected static GameObject Box(string name, float x, float y, float z = 0, Vector3? size = null, bool trigger = false, string tag = null)
     {
