@@ -40,26 +40,6 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void NoJumpWhileCrouchedOrCarryingACrate()
-    {
-        var p = Player();
-        Frames(5);
-        Host.Press(KeyCode.S);
-        Frames(2);
-        Host.Press(KeyCode.Space);
-        Frames(2);
-        Assert.True(p.playerVelocity.y <= 0);
-        Host.Release(KeyCode.S);
-        Host.Release(KeyCode.Space);
-        Frames(2);
-        p.vzylYshik = true;
-        Host.Press(KeyCode.Space);
-        Frames(2);
-        p.prigok();
-        Assert.True(p.playerVelocity.y <= 0);
-    }
-
-    [Fact]
     public void J2_Crouch()
     {
         var p = Player();
@@ -78,7 +58,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void ACeilingKeepsThePlayerCrouched()
+    public void ACeilingKeepsThePlayerCrouchedAndNoJumpWhileCrouchedOrCarryingACrate()
     {
         var p = Player();
         Frames(5);
@@ -88,6 +68,18 @@ public class PlayerTests : Scene
         Host.Release(KeyCode.S);
         Frames(3);
         Assert.Equal(1.8f, p.GetComponent<CharacterController>().height);
+        p.prigok();
+        Host.Press(KeyCode.Space);
+        Host.Frame();
+        Assert.True(p.playerVelocity.y <= 0);
+        Host.Reset();
+        p = Player();
+        Frames(5);
+        p.vzylYshik = true;
+        p.prigok();
+        Host.Press(KeyCode.Space);
+        Host.Frame();
+        Assert.True(p.playerVelocity.y <= 0);
     }
 
     [Fact]

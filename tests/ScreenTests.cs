@@ -40,6 +40,7 @@ public class ScreenTests : Scene
     public void J39_TwoDThreeDSwitch()
     {
         var camera = MainCamera();
+        camera.orthographic = true;
         camera.gameObject.AddComponent<kamera>();
         var button = Obj("knopka").AddComponent<trehmernoePerekluchenie>();
         button.perekluchenie();

@@ -118,6 +118,7 @@ public class WorldTests : Scene
         var camera = Obj("Main Camera");
         camera.tag = "MainCamera";
         var lens = camera.AddComponent<Camera>();
+        lens.orthographic = true;
         var locked = Obj("z", 0, 0, 2).AddComponent<viravnivanie>();
         var brick = Obj("kirpich", 0, 0, 0, Obj("stena", 0, 0, 5)).AddComponent<odinKirpich>();
         Host.Frame();
