@@ -193,6 +193,7 @@ public class CombatTests : Scene
         var spikes = Box("koluchki", 0.5f, 0, 0, trigger: true);
         Frames(2);
         Assert.Equal("razrushenieSerdca", Anim(hearts[0]).state);
+        Assert.Null(Anim(hearts[1]).state);
         hearts[0].GetComponent<minusgiznserdca>().minusGizn();
         spikes.transform.position = new Vector3(5, 0, 0);
         Frames(2);

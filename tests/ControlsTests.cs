@@ -78,13 +78,15 @@ public class ControlsTests : Scene
         var jump = g.AddComponent<prigokScript>();
         Frames(3);
         Host.Press(KeyCode.Space);
-        float top = 0;
+        float top = 0, fall = 0;
         for (int i = 0; i < 100; i++)
         {
             Host.Frame();
             Host.Release(KeyCode.Space);
             top = System.Math.Max(top, g.transform.position.y);
+            fall = i == 40 ? g.transform.position.y : i == 41 ? fall - g.transform.position.y : fall;
         }
+        Assert.Equal(0.03f, fall, 4);
         Assert.Equal(0.5f + 0.906f, top, 0.01f);
         Assert.InRange(g.transform.position.y, 0.5f, 0.52f);
         Assert.False(jump.prigoksovershon);

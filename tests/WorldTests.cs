@@ -28,7 +28,7 @@ public class WorldTests : Scene
     [Fact]
     public void J31_Spikes()
     {
-        for (int seed = 0; seed < 4; seed++)
+        for (int seed = 0; seed < 12; seed++)
         {
             Random.InitState(seed);
             bool kept = Random.Range(0.1f, 0.9f) > 0.6f;
