@@ -187,8 +187,7 @@ public class CombatTests : Scene
     public void J20_Hearts()
     {
         var hearts = Hearts();
-        var player = Box("Igrok", 0, 0);
-        player.AddComponent<Rigidbody>().isKinematic = true;
+        var player = Body("Igrok", 0, 0);
         Add<giznscript>(player, g => g.gizn = hearts);
         var spikes = Box("koluchki", 0.5f, 0, 0, trigger: true);
         Frames(2);

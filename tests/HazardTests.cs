@@ -4,13 +4,6 @@ using Xunit;
 
 public class HazardTests : Scene
 {
-    static GameObject Igrok(float x, float y)
-    {
-        var player = Box("Igrok", x, y);
-        player.AddComponent<Rigidbody>().isKinematic = true;
-        return player;
-    }
-
     static GameObject Barrel(float x, float y)
     {
         var barrel = Box("bochka", x, y, 0, trigger: true);
@@ -21,7 +14,7 @@ public class HazardTests : Scene
     [Fact]
     public void J21_Barrel()
     {
-        var player = Igrok(0, 0);
+        var player = Body("Igrok", 0, 0);
         var barrel = Barrel(0.5f, 0.2f);
         var boom = new GameObject("vzriv").AddComponent<ParticleSystem>();
         barrel.AddComponent<bochkaScript>().vzriv = boom;
@@ -36,7 +29,7 @@ public class HazardTests : Scene
     [Fact]
     public void ABarrelWithNoExplosionStillDestroysThePlayer()
     {
-        var player = Igrok(0, 0);
+        var player = Body("Igrok", 0, 0);
         Barrel(0.5f, 0.2f).AddComponent<bochkaScript>();
         Frames(2);
         Assert.True(player == null);
@@ -60,7 +53,7 @@ public class HazardTests : Scene
             Assert.Equal(removed, trap == null);
             if (removed) continue;
             kept++;
-            Igrok(0.5f, 0);
+            Body("Igrok", 0.5f, 0);
             Frames(2);
             Assert.True(barrel.GetComponent<Rigidbody>().useGravity);
             Assert.False(barrel.GetComponent<Rigidbody>().isKinematic);
@@ -97,7 +90,7 @@ public class HazardTests : Scene
         }
         var path = Box("put", 0, 0, 0, trigger: true);
         path.AddComponent<obrusheniePlatformScript>().kamni = stones;
-        Igrok(0.5f, 0);
+        Body("Igrok", 0.5f, 0);
         Frames(17);
         Assert.True(stones[0].GetComponent<Rigidbody>().useGravity);
         Assert.False(stones[0].GetComponent<Rigidbody>().isKinematic);

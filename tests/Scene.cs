@@ -45,6 +45,14 @@ public abstract class Scene
         return g;
     }
 
+    /// <summary>A box with a kinematic body, so that it touches triggers.</summary>
+    protected static GameObject Body(string name, float x, float y)
+    {
+        var g = Box(name, x, y);
+        g.AddComponent<Rigidbody>().isKinematic = true;
+        return g;
+    }
+
     /// <summary>Adds a script with its fields set before its Awake, as a scene loads it.</summary>
     protected static T Add<T>(GameObject g, Action<T> fields = null) where T : Component
     {

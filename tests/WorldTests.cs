@@ -4,19 +4,12 @@ using Xunit;
 
 public class WorldTests : Scene
 {
-    static GameObject Igrok(float x, float y)
-    {
-        var player = Box("Igrok", x, y);
-        player.AddComponent<Rigidbody>().isKinematic = true;
-        return player;
-    }
-
     [Fact]
     public void J30_TheNextLevelIsMadeOnce()
     {
         var edge = Box("granica", 0, 5, 0, trigger: true);
         edge.AddComponent<sozdanieNovogoUrovnyBashen>().bashnyPrefab = Prefab("bashnyP");
-        var player = Igrok(0.5f, 5);
+        var player = Body("Igrok", 0.5f, 5);
         Frames(2);
         player.transform.position = new Vector3(9, 0, 0);
         Frames(2);
@@ -59,7 +52,7 @@ public class WorldTests : Scene
         var jar = Box("kuvshin", 0, 0, 0, trigger: true);
         jar.AddComponent<zadelkuvshin>();
         Host.Frame();
-        var player = Igrok(0.5f, 0);
+        var player = Body("Igrok", 0.5f, 0);
         player.AddComponent<Animator>().SetBool("brosokvpered", true);
         Frames(2);
         Assert.Equal(0.04f, jar.GetComponent<BoxCollider>().size.y);
