@@ -154,7 +154,7 @@ namespace UnityEngine
                     far = MathF.Min(far, MathF.Max(t1, t2));
                 }
                 if (!inside && near <= far && near <= hit.distance)
-                    hit = new RaycastHit { collider = c, distance = near, point = origin + dir * near };
+                    hit = new RaycastHit { collider = c, distance = near };
             }
             return hit.collider != null;
         }
