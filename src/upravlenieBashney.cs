@@ -173,9 +173,6 @@ public class UpravlenieBashney : MonoBehaviour
                 }
             }
             t = 10;
-            // Puts the player back on the fixed depth plane z = -2.3 that the rest of the movement
-            // uses.
-            igrok.transform.position = new Vector3(igrok.transform.position.x, igrok.transform.position.y, -2.3f);
             igrok.GetComponent<CharacterController>().enabled = true;
             igrok.GetComponent<Rigidbody>().useGravity = true;
             igrok.GetComponent<Rigidbody>().isKinematic = false;
@@ -191,6 +188,9 @@ public class UpravlenieBashney : MonoBehaviour
                 nachalnposiciyugla = 360;
             }
             transform.localEulerAngles = new Vector3(0, temp, 0);
+            // Puts the player back on the fixed depth plane z = -2.3 that the rest of the movement
+            // uses.
+            igrok.transform.position = new Vector3(igrok.transform.position.x, igrok.transform.position.y, -2.3f);
 
         }
 

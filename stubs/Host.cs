@@ -202,7 +202,8 @@ namespace UnityEngine
                     else if (Moving(a) || Moving(b)) now.Add((a, b, false));
                 }
             foreach (var pair in now.ToList()) Contact(pair, contacts.Contains(pair) ? "Stay" : "Enter");
-            foreach (var pair in contacts.Where(c => !now.Contains(c)).ToList()) Contact(pair, "Exit");
+            // A side disabled, deactivated or destroyed while they overlap sends no Exit.
+            foreach (var pair in contacts.Where(c => !now.Contains(c) && colliders.Contains(c.Item1) && colliders.Contains(c.Item2)).ToList()) Contact(pair, "Exit");
             contacts = now;
         }
 
@@ -221,7 +222,8 @@ namespace UnityEngine
         }
 
         /// <summary>Instantiate: the copy is a root at the original's world pose, and references into
-        /// the copied hierarchy point to the copy's counterparts.</summary>
+        /// the copied hierarchy point to the copy's counterparts. Of a script's own fields, only those
+        /// the engine serializes are copied; the others keep their initial values.</summary>
         internal static GameObject Copy(GameObject original)
         {
             var map = new Dictionary<Object, Object>();
@@ -253,7 +255,7 @@ namespace UnityEngine
             var root = Clone(original, null);
             foreach (var pair in map.Where(p => p.Key is Component))
                 for (var t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
-                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsNotSerialized))
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsNotSerialized && (t.Assembly == typeof(Host).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField)))))
                         f.SetValue(pair.Value, Map(f.GetValue(pair.Key)));
             root.name = original.name + "(Clone)";
             root.transform.localPosition = original.transform.position;

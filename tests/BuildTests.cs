@@ -156,6 +156,27 @@ public class BuildTests : Scene
     }
 
     [Fact]
+    public void J28_StairPrefabBuildsItsOwnCopiesUntilTheTop()
+    {
+        var tower = Obj("bashny");
+        var prefab = Prefab("v");
+        var own = prefab.AddComponent<sozdanievintovihLesnic>();
+        own.vintovLesnicaPrefab = prefab;
+        own.tochkaSozdaniy = Obj("t", 0, 1000, 0, prefab);
+        var first = Obj("vintov", 0, 0, 0, tower).AddComponent<sozdanievintovihLesnic>();
+        first.vintovLesnicaPrefab = prefab;
+        first.tochkaSozdaniy = Obj("t", 0, 10, 0);
+        var built = new System.Collections.Generic.List<int>();
+        for (int i = 1; i <= 100; i++)
+        {
+            Host.Frame();
+            if (Copies("v").Length > built.Count) built.Add(i);
+        }
+        Assert.Equal(new[] { 16, 32, 48 }, built);
+        Assert.Equal(111.8f, Copies("v").Max(c => c.transform.position.y), 1);
+    }
+
+    [Fact]
     public void J29_LadderBuildsRungsAndTheNextLadder()
     {
         var ladder = Box("lestn", 2, 0, 0, new Vector3(1, 6, 1));

@@ -111,8 +111,11 @@ public class ControlsTests : Scene
         Frames(10);
         Assert.False(p.GetComponent<CharacterController>().enabled);
         Assert.False(Anim(p).enabled);
+        Assert.Equal(tower.transform, p.transform.parent);
         Frames(60);
         Assert.Equal(angle, tower.transform.eulerAngles.y, 2);
+        Assert.Equal(tower.transform, p.transform.parent);
+        Assert.Equal(-1.15f * x, p.transform.position.x, 2);
         Assert.Equal(-2.3f, p.transform.position.z, 3);
         Assert.True(p.GetComponent<CharacterController>().enabled);
         Assert.True(Anim(p).enabled);
