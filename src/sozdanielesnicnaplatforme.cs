@@ -138,8 +138,8 @@ public class sozdanielesnicnaplatforme : MonoBehaviour {
 			}
 
 			// The farther of the two hit corners is kept when distances tie or the first is
-			// larger; a tie at 0 makes hit1 the pick.
-			if (hit1.collider && pervayDistaciy >= vtorayDistaciy) {
+			// larger; a ray that met no corner is never the pick.
+			if (hit1.collider && hit1.collider.tag == "ugol" && pervayDistaciy >= vtorayDistaciy) {
 				bligniiUgol = hit1.collider.gameObject;
 			}
 			if (hit2.collider && pervayDistaciy < vtorayDistaciy) {

@@ -10,14 +10,14 @@ public class strelaScript : MonoBehaviour
         {
             kasanieVraga.gameObject.GetComponent<Animator>().Play("uronLyguh");
            
-            // Each hit plays the break animation on the first remaining heart and returns, so the
-            // arrow is destroyed only when no hearts are left.
+            // Each hit plays the break animation on the first remaining heart; the arrow is
+            // destroyed on every hit.
             for (int i=0; i<3;i++)
             {
                 if(kasanieVraga.GetComponent<lyguhscript>().gizn[i])
                 {
                     kasanieVraga.GetComponent<lyguhscript>().gizn[i].GetComponent<Animator>().Play("razrushenieSerdca");
-                    return;
+                    break;
                 }
             }
             Destroy(gameObject);

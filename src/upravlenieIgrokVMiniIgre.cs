@@ -181,7 +181,7 @@ public class upravlenieIgrokVMiniIgre : MonoBehaviour
     {
         // Leaving a ladder trigger while on it throws the player up at sqrt(1.5 * 20), about 5.48
         // with jumpHeight 1.5.
-        if (kasanieObekta) 
+        if (kasanieObekta && vihodizkasaniy.gameObject == kasanieObekta)
         {
             playerVelocity.y = Mathf.Sqrt(jumpHeight * -20f * -1f);
             kasanieObekta = null;
@@ -426,6 +426,7 @@ public class upravlenieIgrokVMiniIgre : MonoBehaviour
             if (kasaniesteni.transform.position.x > transform.position.x)
             {
                 prigokotstenisdelanvlevo = true;
+                prigokotstenisdelanvpravo = false;
                 playerVelocity.x = -Mathf.Sqrt(jumpHeight * -10f * -2f);
                 playerVelocity.y = Mathf.Sqrt(jumpHeight * -10f * -2f);
             }
@@ -446,6 +447,7 @@ public class upravlenieIgrokVMiniIgre : MonoBehaviour
             if (kasanieKrayPlatform.transform.position.x > transform.position.x)
             {
                 prigokotstenisdelanvlevo = true;
+                prigokotstenisdelanvpravo = false;
                 playerVelocity.x = -Mathf.Sqrt(jumpHeight * -10f * -1f);
                 playerVelocity.y = Mathf.Sqrt(jumpHeight * -10f * -2f);
             }

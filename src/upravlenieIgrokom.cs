@@ -171,7 +171,7 @@ public class upravlenieIgrokom : MonoBehaviour
     }
     public void OnTriggerExit(Collider vihodizkasaniy)
     {
-        if (kasanieObekta)
+        if (kasanieObekta && vihodizkasaniy.gameObject == kasanieObekta)
         {
             // Leaving a ladder trigger gives a small upward boost: sqrt(1.5 * 10), about 3.87.
             playerVelocity.y = Mathf.Sqrt(jumpHeight * -10.0f * -1);
@@ -405,6 +405,7 @@ public class upravlenieIgrokom : MonoBehaviour
             if (kasaniesteni.transform.position.x > transform.position.x)
             {
                 prigokotstenisdelanvlevo = true;
+                prigokotstenisdelanvpravo = false;
                 playerVelocity.x = -Mathf.Sqrt(jumpHeight * -10.0f * -2);
                 playerVelocity.y = Mathf.Sqrt(jumpHeight * -10.0f * -2);
 
@@ -428,6 +429,7 @@ public class upravlenieIgrokom : MonoBehaviour
             if (kasanieKrayPlatform.transform.position.x > transform.position.x)
             {
                 prigokotstenisdelanvlevo = true;
+                prigokotstenisdelanvpravo = false;
                 playerVelocity.x = -Mathf.Sqrt(jumpHeight * -10.0f * -1);
                 playerVelocity.y = Mathf.Sqrt(jumpHeight * -10.0f * -2);
 

@@ -77,6 +77,18 @@ public class BuildTests : Scene
     }
 
     [Fact]
+    public void J26_RaysThatMeetNoCornerBuildNoCornerPlatform()
+    {
+        int seed = Enumerable.Range(0, 100).First(i => Roll(i, 0.01f, 0.06f) * 100 < 3);
+        Roll(seed, 0, 0);
+        Box("stena", 2, 0, 0);
+        Box("stena", -2, 0, 0);
+        Platform("drugaya", false, false);
+        Host.Frame();
+        Assert.Empty(Copies("ugolP"));
+    }
+
+    [Fact]
     public void J26_HousesAndWire()
     {
         int seed = Enumerable.Range(0, 100).First(i => Roll(i, 0.01f, 0.06f) * 100 is >= 1.5f and < 3);

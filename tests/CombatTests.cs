@@ -142,26 +142,25 @@ public class CombatTests : Scene
         Frames(3);
         p.kudasmotrit = 1;
         m.strelyetIzLuka();
+        var arrow = GameObject.Find("shot(Clone)");
         Frames(12);
         Assert.Equal("uronLyguh", Anim(enemy).state);
         Assert.Equal("razrushenieSerdca", Anim(hearts[0]).state);
-        var arrow = GameObject.Find("shot(Clone)");
-        Assert.NotNull(arrow);
-        Frames(240);
         Assert.True(arrow == null);
     }
 
     [Fact]
-    public void AnArrowWithNoHeartsLeftIsDestroyed()
+    public void AnArrowThatHitsNothingLivesFiveSeconds()
     {
         var p = Player();
         var m = Armed(p, Shot<strelaScript>());
-        Enemy(0, 0.5f, new GameObject[3]);
         Frames(3);
         p.kudasmotrit = 1;
         m.strelyetIzLuka();
         var arrow = GameObject.Find("shot(Clone)");
-        Frames(12);
+        Frames(245);
+        Assert.NotNull(arrow);
+        Frames(10);
         Assert.True(arrow == null);
     }
 

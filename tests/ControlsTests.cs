@@ -66,7 +66,8 @@ public class ControlsTests : Scene
         Assert.True(p.naLestnice);
         Assert.Equal(0.3f, p.transform.position.x, 3);
         Assert.True(p.transform.position.y > 1);
-        Assert.InRange(handle.transform.localEulerAngles.y, 300, 359.7f);
+        Frames(10);
+        Assert.Equal(354, handle.transform.localEulerAngles.y, 2);
     }
 
     [Fact]

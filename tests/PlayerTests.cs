@@ -120,6 +120,7 @@ public class PlayerTests : Scene
         Assert.Equal(wall, p.kasaniesteni);
         Assert.Equal(-2, p.gravityValue);
         Assert.Equal(1, p.transform.right.x, 3);
+        p.prigokotstenisdelanvpravo = true;
         Host.Press(KeyCode.Space);
         Host.Frame();
         Assert.Equal(-5.48f, p.playerVelocity.x, 0.25f);
@@ -153,11 +154,14 @@ public class PlayerTests : Scene
     {
         var p = Player(x: 0.6f);
         var ladder = Box("lestnica", 1, 2, -2.3f, new Vector3(1, 4, 1), true);
+        var zone = Box("zona", 1, 2, -2.3f, trigger: true);
         Frames(5);
         Host.Press(KeyCode.E);
         Host.Press(KeyCode.W);
         Frames(10);
         Host.Release(KeyCode.E);
+        zone.transform.position = Vector3.up * 50;
+        Host.Frame();
         Assert.Equal(ladder, p.kasanieObekta);
         Assert.Equal(1, p.transform.position.x, 3);
         Assert.True(p.rigib.isKinematic);
@@ -199,7 +203,7 @@ public class PlayerTests : Scene
         var crate = Box("yshik", 0.5f, 0.5f, -2.3f, trigger: true);
         Frames(5);
         Host.Press(KeyCode.E);
-        Host.Frame();
+        Frames(5);
         Host.Release(KeyCode.E);
         Frames(20);
         Assert.Equal(354, handle.transform.localEulerAngles.y, 2);
@@ -253,6 +257,7 @@ public class PlayerTests : Scene
     {
         var p = MiniPlayer();
         var ladder = Box("lestnica", 2, 1.5f, -2.3f, new Vector3(1, 3, 1), true);
+        var zone = Box("zona", 2, 1.5f, -2.3f, trigger: true);
         Frames(5);
         Host.Press(KeyCode.S);
         Frames(2);
@@ -270,6 +275,9 @@ public class PlayerTests : Scene
         Host.Release(KeyCode.D);
         Assert.Equal(ladder, p.kasanieObekta);
         Assert.Equal(2, p.transform.position.x, 3);
+        zone.transform.position = Vector3.up * 50;
+        Host.Frame();
+        Assert.Equal(ladder, p.kasanieObekta);
         for (int i = 0; i < 100 && p.kasanieObekta != null; i++) Host.Frame();
         Assert.Equal(5.48f - 0.2f, p.playerVelocity.y, 0.05f);
     }
