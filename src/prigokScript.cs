@@ -11,7 +11,7 @@ public class prigokScript : MonoBehaviour
         for (int i = 0; i < 11; i++) {
 
 
-            transform.Translate(0, (float)0.3 / (i + 1), 0);
+            transform.Translate(0, 0.3f / (i + 1), 0);
             yield return new WaitForSeconds(0.05f);
         }
 
@@ -41,7 +41,7 @@ public class prigokScript : MonoBehaviour
         
         if (prigoksovershon)
         {
-            transform.Translate(0, (float)-0.03, 0);
+            transform.Translate(0, -0.03f, 0);
         }
 
     }
