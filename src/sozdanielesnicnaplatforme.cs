@@ -120,7 +120,7 @@ public class sozdanielesnicnaplatforme : MonoBehaviour {
             
 			// Rays go left and right along the platform to find the tagged corners; distances stay
 			// 0 when a ray misses or hits an untagged collider.
-			if (Physics.Raycast(new Ray(new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.right), out hit1)) {
+			if (Physics.Raycast(new Ray(transform.position, transform.right), out hit1)) {
 				
 				if (hit1.collider.tag == "ugol") {
                     
@@ -130,7 +130,7 @@ public class sozdanielesnicnaplatforme : MonoBehaviour {
 			}
 
 			RaycastHit hit2;
-			if (Physics.Raycast(new Ray(new Vector3(transform.position.x, transform.position.y, transform.position.z), -transform.right), out hit2)) {
+			if (Physics.Raycast(new Ray(transform.position, -transform.right), out hit2)) {
 				if (hit2.collider.tag == "ugol") {
 					vtorayDistaciy = Vector3.Distance(transform.position, hit2.collider.transform.position);
                     Debug.Log(hit2.collider);

@@ -13,15 +13,14 @@ public class sozdanielestnicScript : MonoBehaviour {
 		name = "lestnica";
 
 		razmercolider = GetComponent<BoxCollider>().size.y;
-		float nachal = razmercolider;
 
 		// Rails and steps scale with the collider height set by the spawner, which must run before
 		// this Start.
-		polozprav.transform.localScale = new Vector3(10, 10, 30f * (nachal + 6));
-		polozprav.transform.localPosition = new Vector3(0.5f, 0.3f * (nachal + 6), 0);
+		polozprav.transform.localScale = new Vector3(10, 10, 30f * (razmercolider + 6));
+		polozprav.transform.localPosition = new Vector3(0.5f, 0.3f * (razmercolider + 6), 0);
 
-		polozlev.transform.localScale = new Vector3(10, 10, 30f * (nachal + 6));
-		polozlev.transform.localPosition = new Vector3(-0.5f, 0.3f * (nachal + 6), 0);
+		polozlev.transform.localScale = new Vector3(10, 10, 30f * (razmercolider + 6));
+		polozlev.transform.localPosition = new Vector3(-0.5f, 0.3f * (razmercolider + 6), 0);
 
 		// Only below height 100 is a further ladder spawned at the top, on the opposite side from
 		// this one.
@@ -31,7 +30,7 @@ public class sozdanielestnicScript : MonoBehaviour {
 			float[] vihodi2 = new float[] { 2.5f, 2, 1.5f, 1, 0.5f };
 
 			var lestnica = Instantiate(lestnicaPrefab);
-			float visotalestnici = transform.position.y + 0.3f * (nachal + 6);
+			float visotalestnici = transform.position.y + 0.3f * (razmercolider + 6);
 			if (transform.position.x > 0) {
 				float vihod = vihodi[Random.Range(0, vihodi.Length)];
 
@@ -45,7 +44,7 @@ public class sozdanielestnicScript : MonoBehaviour {
 
 
 		// Steps start at index 2 and go 0.6 apart up to the rail height.
-		for (int i = 2; i < nachal + 6; i++) {
+		for (int i = 2; i < razmercolider + 6; i++) {
 			
 			var spawnuemiyStupen = Instantiate(stupen);
 			spawnuemiyStupen.transform.SetParent(transform);

@@ -30,15 +30,14 @@ public class uvelichenieLestnic : MonoBehaviour
         name = "lestnica";
         razmercolider = GetComponent<BoxCollider>().size.y;
 
-        float t = razmercolider;
+        // Supports scale with razmercolider + 6; a collider height of 4 gives length 300 and a local
+        // y of 3.
+        polozprav.transform.localScale = new Vector3(10, 10, 30 * (razmercolider + 6));
+        polozprav.transform.localPosition = new Vector3(0.5f, 0.3f * (razmercolider + 6), 0);
 
-        // Supports scale with t + 6; a collider height of 4 gives length 300 and a local y of 3.
-        polozprav.transform.localScale = new Vector3(10, 10, 30 * (t + 6));
-        polozprav.transform.localPosition = new Vector3(0.5f, 0.3f * (t + 6), 0);
 
-
-        polozlev.transform.localScale = new Vector3(10, 10, 30 * (t + 6));
-        polozlev.transform.localPosition = new Vector3(-0.5f, 0.3f * (t + 6), 0);
+        polozlev.transform.localScale = new Vector3(10, 10, 30 * (razmercolider + 6));
+        polozlev.transform.localPosition = new Vector3(-0.5f, 0.3f * (razmercolider + 6), 0);
 
 
         // Each branch picks the right or left marker from the ladder's side of the tower, lifts it
@@ -161,7 +160,7 @@ public class uvelichenieLestnic : MonoBehaviour
 
         // Rungs sit 0.6 apart from i = 2; destroying this component defers until the frame ends,
         // so the loop still runs in full.
-        for (int i = 2; i < (t + 6); i++)
+        for (int i = 2; i < (razmercolider + 6); i++)
         {
             GameObject stupen = Instantiate(this.stupen);
             stupen.transform.SetParent(transform);
