@@ -12,12 +12,12 @@ public class UpravlenieBashney : MonoBehaviour
     /// Candidate snap angles; both signs and 0/360 are listed so the nearest match is found
     /// whatever form the euler angle takes.
     /// </summary>
-    float[] mas = { 90, 180, 270, 360, -90, -180, -270, 0, -360 };
+    float[] ugliPrivyzki = { 90, 180, 270, 360, -90, -180, -270, 0, -360 };
     /// <summary>
     /// Best distance found so far while snapping; it must be reset to 10 after each snap, so only
     /// angles within 10 degrees of a candidate can win.
     /// </summary>
-    float t = 10;
+    float minRaznica = 10;
 
     public Vector3 pologenieIgroka;
     public GameObject igrok;
@@ -29,7 +29,7 @@ public class UpravlenieBashney : MonoBehaviour
 
     float skorostpovorota;
     public float nachalnposiciyugla, posiciyugla;
-    float temp;
+    float ugolPrivyzki;
     public void povorot()
     {
         // Direction depends on which side of the tower the corner marker sits; a turn starts only
@@ -157,22 +157,22 @@ public class UpravlenieBashney : MonoBehaviour
             }
         }
         // The last frame can overshoot 90, so the final angle is snapped to the closest entry of
-        // mas rather than trusted.
+        // ugliPrivyzki rather than trusted.
         if (ugolpovorota >= 90)
         {
-            Debug.Log(temp);
-            for (int i = 0; i < mas.Length; i++)
+            Debug.Log(ugolPrivyzki);
+            for (int i = 0; i < ugliPrivyzki.Length; i++)
             {
                 // localEulerAngles.y is reported in 0..360, so for example 92 matches 90 with a
                 // difference of -2.
-                float x = mas[i] - transform.localEulerAngles.y;
-                if (Mathf.Abs(x) < Mathf.Abs(t))
+                float raznica = ugliPrivyzki[i] - transform.localEulerAngles.y;
+                if (Mathf.Abs(raznica) < Mathf.Abs(minRaznica))
                 {
-                    temp = mas[i];
-                    t = x;
+                    ugolPrivyzki = ugliPrivyzki[i];
+                    minRaznica = raznica;
                 }
             }
-            t = 10;
+            minRaznica = 10;
             igrok.GetComponent<CharacterController>().enabled = true;
             igrok.GetComponent<Rigidbody>().useGravity = true;
             igrok.GetComponent<Rigidbody>().isKinematic = false;
@@ -187,7 +187,7 @@ public class UpravlenieBashney : MonoBehaviour
             {
                 nachalnposiciyugla = 360;
             }
-            transform.localEulerAngles = new Vector3(0, temp, 0);
+            transform.localEulerAngles = new Vector3(0, ugolPrivyzki, 0);
             // Puts the player back on the fixed depth plane z = -2.3 that the rest of the movement
             // uses.
             igrok.transform.position = new Vector3(igrok.transform.position.x, igrok.transform.position.y, -2.3f);
