@@ -38,16 +38,16 @@ public class mobilUpravlenie : MonoBehaviour
     }
     public void kidaetOgneniishar()
     {
-       GameObject sharprefab =  Instantiate(ogneniiSharPrefab);
-        sharprefab.name = "ogon";
-       sharprefab.transform.position = transform.position;
-        sharprefab.GetComponent<ogneniiSharScript>().napravleniePoleta = GetComponent<upravlenieIgrokom>().kudasmotrit;
+       GameObject shar =  Instantiate(ogneniiSharPrefab);
+        shar.name = "ogon";
+       shar.transform.position = transform.position;
+        shar.GetComponent<ogneniiSharScript>().napravleniePoleta = GetComponent<upravlenieIgrokom>().kudasmotrit;
     }
     public void strelyetIzLuka()
     {
-        GameObject strelapref =  Instantiate(strelaPrefab);
-        strelapref.transform.position = transform.position;
-        strelapref.GetComponent<strelaScript>().napravleniePoletastreli= GetComponent<upravlenieIgrokom>().kudasmotrit;
+        GameObject strela =  Instantiate(strelaPrefab);
+        strela.transform.position = transform.position;
+        strela.GetComponent<strelaScript>().napravleniePoletastreli= GetComponent<upravlenieIgrokom>().kudasmotrit;
     }
     void Update()
     {

@@ -48,25 +48,25 @@ public class uvelichenieLestnic : MonoBehaviour
             {
                 pravaymetka.transform.position = new Vector3(pravaymetka.transform.position.x, pravaymetka.transform.position.y + razmercolider /2 - 1.5f, pravaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = pravaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = pravaymetka.transform.position;
             }
             if (transform.localPosition.x < 0)
             {
                 levaymetka.transform.position = new Vector3(levaymetka.transform.position.x, levaymetka.transform.position.y + razmercolider / 2 - 1.5f, levaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = levaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = levaymetka.transform.position;
             }
         }
 
@@ -77,25 +77,25 @@ public class uvelichenieLestnic : MonoBehaviour
             {
                 pravaymetka.transform.position = new Vector3(pravaymetka.transform.position.x, pravaymetka.transform.position.y + razmercolider / 2 - 1.5f, pravaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = pravaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = pravaymetka.transform.position;
             }
             if (transform.localPosition.z > 0f)
             {
                 levaymetka.transform.position = new Vector3(levaymetka.transform.position.x, levaymetka.transform.position.y + razmercolider / 2 - 1.5f, levaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
                 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = levaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = levaymetka.transform.position;
             }
         }
 
@@ -105,25 +105,25 @@ public class uvelichenieLestnic : MonoBehaviour
             {
                 pravaymetka.transform.position = new Vector3(pravaymetka.transform.position.x, pravaymetka.transform.position.y + razmercolider / 2 - 1.5f, pravaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = pravaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = pravaymetka.transform.position;
             }
             if (transform.localPosition.x > 0)
             {
                 levaymetka.transform.position = new Vector3(levaymetka.transform.position.x, levaymetka.transform.position.y + razmercolider / 2 - 1.5f, levaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = levaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = levaymetka.transform.position;
             }
         }
 
@@ -133,25 +133,25 @@ public class uvelichenieLestnic : MonoBehaviour
             {
                 pravaymetka.transform.position = new Vector3(pravaymetka.transform.position.x, pravaymetka.transform.position.y + razmercolider / 2 - 1.5f, pravaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = pravaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = pravaymetka.transform.position;
             }
             if (transform.localPosition.z < 0f)
             {
                 levaymetka.transform.position = new Vector3(levaymetka.transform.position.x, levaymetka.transform.position.y + razmercolider / 2 - 1.5f, levaymetka.transform.position.z);
 
-                GameObject stupen = Instantiate(platformPrefab);
+                GameObject platforma = Instantiate(platformPrefab);
 
-                stupen.transform.SetParent(bashny.transform);
+                platforma.transform.SetParent(bashny.transform);
 
-                stupen.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
-                stupen.transform.localEulerAngles = transform.localEulerAngles;
-                stupen.transform.position = levaymetka.transform.position;
+                platforma.transform.localScale = new Vector3(0.065f, 0.04f, 0.08f);
+                platforma.transform.localEulerAngles = transform.localEulerAngles;
+                platforma.transform.position = levaymetka.transform.position;
             }
         }
 
@@ -162,11 +162,11 @@ public class uvelichenieLestnic : MonoBehaviour
         // so the loop still runs in full.
         for (int i = 2; i < (razmercolider + 6); i++)
         {
-            GameObject stupen = Instantiate(this.stupen);
-            stupen.transform.SetParent(transform);
-            stupen.transform.localPosition = new Vector3(0, 0.6f * i, 0);
-            stupen.transform.localScale = new Vector3(7, 7, 55);
-            stupen.transform.localEulerAngles = this.stupen.transform.localEulerAngles;
+            GameObject spawnuemiyStupen = Instantiate(stupen);
+            spawnuemiyStupen.transform.SetParent(transform);
+            spawnuemiyStupen.transform.localPosition = new Vector3(0, 0.6f * i, 0);
+            spawnuemiyStupen.transform.localScale = new Vector3(7, 7, 55);
+            spawnuemiyStupen.transform.localEulerAngles = stupen.transform.localEulerAngles;
             
             Destroy(this);
         }
