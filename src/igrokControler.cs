@@ -67,14 +67,14 @@ public class igrokControler : MonoBehaviour
     }
     public bool CheckGroundRight()
     {
-        float extHeight = GetComponent<Collider>().bounds.extents.x;
-        return Physics.Raycast(transform.position, Vector3.right, extHeight + 0.1f);
+        float extWidth = GetComponent<Collider>().bounds.extents.x;
+        return Physics.Raycast(transform.position, Vector3.right, extWidth + 0.1f);
     }
 
     public bool CheckGroundLeft()
     {
-        float extHeight = GetComponent<Collider>().bounds.extents.x;
-        return Physics.Raycast(transform.position, Vector3.left, extHeight + 0.1f);
+        float extWidth = GetComponent<Collider>().bounds.extents.x;
+        return Physics.Raycast(transform.position, Vector3.left, extWidth + 0.1f);
     }
 
     private void OnCollisionEnter(Collision collision)
