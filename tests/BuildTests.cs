@@ -41,7 +41,7 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void J26_PlatformRollOf3BuildsALadderUnder3ACornerPlatform()
+    public void PlatformRollOf3BuildsALadderUnder3ACornerPlatform()
     {
         int ladders = 0, corners = 0;
         for (int seed = 0; seed < 12; seed++)
@@ -77,7 +77,7 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void J26_RaysThatMeetNoCornerBuildNoCornerPlatform()
+    public void RaysThatMeetNoCornerBuildNoCornerPlatform()
     {
         int seed = Enumerable.Range(0, 100).First(i => Roll(i, 0.01f, 0.06f) * 100 < 3);
         Roll(seed, 0, 0);
@@ -89,7 +89,7 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void J26_HousesAndWire()
+    public void HousesAndWire()
     {
         int seed = Enumerable.Range(0, 100).First(i => Roll(i, 0.01f, 0.06f) * 100 is >= 1.5f and < 3);
         Roll(seed, 0, 0);
@@ -105,7 +105,7 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void J27_TurnPlatforms()
+    public void TurnPlatforms()
     {
         int stairs = 0, turns = 0;
         for (int seed = 0; seed < 8; seed++)
@@ -143,7 +143,7 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void J28_SpiralStairs()
+    public void SpiralStairs()
     {
         var tower = Obj("bashny");
         var low = Obj("vintov", 0, 5, 0, tower).AddComponent<sozdanievintovihLesnic>();
@@ -168,7 +168,7 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void J28_StairPrefabBuildsItsOwnCopiesUntilTheTop()
+    public void StairPrefabBuildsItsOwnCopiesUntilTheTop()
     {
         var tower = Obj("bashny");
         var prefab = Prefab("v");
@@ -189,7 +189,7 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void J29_LadderBuildsRungsAndTheNextLadder()
+    public void LadderBuildsRungsAndTheNextLadder()
     {
         var ladder = Box("lestn", 2, 0, 0, new Vector3(1, 6, 1));
         var s = ladder.AddComponent<sozdanielestnicScript>();
@@ -215,7 +215,7 @@ public class BuildTests : Scene
     [Theory]
     [InlineData(0.2f, 1)]
     [InlineData(-0.2f, -1)]
-    public void J29_LadderAddsOneSidePlatform(float x, float side)
+    public void LadderAddsOneSidePlatform(float x, float side)
     {
         var tower = Obj("bashny");
         var ladder = Box("lestn", x, 0, 1, new Vector3(1, 7, 1));

@@ -42,7 +42,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void J15_PickUp()
+    public void PickUp()
     {
         var p = Player();
         var m = Armed(p);
@@ -56,7 +56,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void J16_MeleeNeedsAWeapon()
+    public void MeleeNeedsAWeapon()
     {
         var p = Player();
         var m = Armed(p);
@@ -74,7 +74,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void J16_WeaponHits()
+    public void WeaponHits()
     {
         var hearts = Hearts();
         var enemy = Enemy(0, 0, hearts);
@@ -110,7 +110,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void J17_Fireball()
+    public void Fireball()
     {
         var p = Player();
         var m = Armed(p, Shot<ogneniiSharScript>());
@@ -133,7 +133,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void J18_Arrow()
+    public void Arrow()
     {
         var p = Player();
         var m = Armed(p, Shot<strelaScript>());
@@ -165,7 +165,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void J19_Enemy()
+    public void EnemyFacesAndAttacksThePlayer()
     {
         var player = new GameObject("Igrok");
         var enemy = Enemy(6, 0, null);
@@ -183,7 +183,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void J20_Hearts()
+    public void EachSpikeHitTakesTheNextHeart()
     {
         var hearts = Hearts();
         var player = Body("Igrok", 0, 0);

@@ -14,7 +14,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J9_RigidBodyPlayer()
+    public void RigidBodyPlayer()
     {
         var p = RigidPlayer(0, 0.501f);
         var body = p.GetComponent<Rigidbody>();
@@ -41,7 +41,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J9_WallHangLadderAndDoor()
+    public void WallHangLadderAndDoor()
     {
         var p = RigidPlayer(0, 5);
         Box("stena", 1, 10, 0, new Vector3(1, 20, 1));
@@ -71,7 +71,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J10_SimpleJump()
+    public void SimpleJump()
     {
         Box("pol", 0, -0.5f, 0, new Vector3(4, 1, 4));
         var g = Box("prygun", 0, 0.5f);
@@ -98,7 +98,7 @@ public class ControlsTests : Scene
     [InlineData(false, -2, 270)]
     [InlineData(true, 2, 90)]
     [InlineData(true, -2, 270)]
-    public void J11_TowerTurn(bool mini, float x, float angle)
+    public void TowerTurn(bool mini, float x, float angle)
     {
         var tower = Tower();
         tower.AddComponent<UpravlenieBashney>();
@@ -123,7 +123,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J12_OnScreenControls()
+    public void OnScreenControls()
     {
         var p = Player(Tower(false));
         var stick = Stick<VariableJoystick>();
@@ -136,7 +136,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J13_FloatingJoystick()
+    public void FloatingJoystickShowsItsBaseWhereTouched()
     {
         var s = Stick<FloatingJoystick>();
         Host.Frame();
@@ -152,7 +152,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J13_DynamicJoystickWithANegativeThreshold()
+    public void DynamicJoystickWithANegativeThreshold()
     {
         var s = Stick<DynamicJoystick>();
         Set(s, "moveThreshold", -1f);
@@ -167,7 +167,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J13_StickPastTheEdgeGivesLengthOneAndPointerUpZero()
+    public void StickPastTheEdgeGivesLengthOneAndPointerUpZero()
     {
         var s = Stick<VariableJoystick>();
         Host.Frame();
@@ -182,7 +182,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J13_FixedJoystick()
+    public void FixedJoystickHandleFollowsTheDrag()
     {
         var cam = new GameObject("Main Camera") { tag = "MainCamera" };
         cam.transform.position = new Vector3(0, 0, -10);
@@ -202,7 +202,7 @@ public class ControlsTests : Scene
     }
 
     [Fact]
-    public void J14_JoystickPlayerExample()
+    public void StickAddsVelocityEachFixedStep()
     {
         var stick = Stick<VariableJoystick>();
         var body = new GameObject("body").AddComponent<Rigidbody>();

@@ -12,7 +12,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J21_Barrel()
+    public void BarrelExplodesAndDestroysThePlayer()
     {
         var player = Body("Igrok", 0, 0);
         var barrel = Barrel(0.5f, 0.2f);
@@ -36,7 +36,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J21_BarrelTrap()
+    public void BarrelTrap()
     {
         var kept = 0;
         for (int seed = 0; seed < 6; seed++)
@@ -62,7 +62,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J21_BarrelDropper()
+    public void BarrelDropper()
     {
         var dropper = new GameObject("bochki");
         dropper.transform.position = new Vector3(0, 10, 0);
@@ -80,7 +80,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J22_CollapsingPath()
+    public void CollapsingPath()
     {
         var stones = new GameObject[20];
         for (int i = 0; i < 20; i++)
@@ -103,7 +103,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J23_RisingFire()
+    public void RisingFire()
     {
         var cam = new GameObject("Main Camera") { tag = "MainCamera" };
         cam.AddComponent<Camera>();
@@ -122,7 +122,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J23_LavaSparesTheTowerCornersAndFire()
+    public void LavaSparesTheTowerCornersAndFire()
     {
         var lava = Box("lava", 0, 0, 0, new Vector3(10, 1, 10), true);
         lava.AddComponent<Rigidbody>().isKinematic = true;
@@ -135,7 +135,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J24_Meters()
+    public void Meters()
     {
         var player = new GameObject("Igrok");
         player.transform.position = new Vector3(0, 50, 0);
@@ -168,7 +168,7 @@ public class HazardTests : Scene
     }
 
     [Fact]
-    public void J25_DestroyEffect()
+    public void DestroyEffectGoesOnZXOrC()
     {
         foreach (var key in new[] { KeyCode.Z, KeyCode.X, KeyCode.C })
         {

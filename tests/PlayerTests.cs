@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : Scene
 {
     [Fact]
-    public void J1_WalkAndJump()
+    public void WalkAndJump()
     {
         var p = Player();
         Frames(5);
@@ -26,7 +26,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J1_JumpButtonAndPrigok()
+    public void JumpButtonAndPrigok()
     {
         var p = Player();
         Frames(5);
@@ -40,7 +40,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J2_Crouch()
+    public void Crouch()
     {
         var p = Player();
         var cc = p.GetComponent<CharacterController>();
@@ -83,7 +83,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J3_Dash()
+    public void Dash()
     {
         var p = Player();
         Frames(5);
@@ -112,7 +112,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J4_Wall()
+    public void Wall()
     {
         var p = Player(y: 8);
         var wall = Box("stena", 1, 10, -2.3f, new Vector3(1, 20, 4), tag: "stena");
@@ -131,7 +131,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J4_Ledge()
+    public void Ledge()
     {
         var p = Player(y: 4.7f);
         var ledge = Box("kray", 1, 5, -2.3f, tag: "ugolplatform");
@@ -150,7 +150,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J5_Ladder()
+    public void Ladder()
     {
         var p = Player(x: 0.6f);
         var ladder = Box("lestnica", 1, 2, -2.3f, new Vector3(1, 4, 1), true);
@@ -183,7 +183,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J5_LeavingTheLadderBoostsUp()
+    public void LeavingTheLadderBoostsUp()
     {
         var p = Player(x: 1);
         Box("lestnica", 1, 1.5f, -2.3f, new Vector3(1, 3, 1), true);
@@ -195,7 +195,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J6_DoorAndCrate()
+    public void DoorAndCrate()
     {
         var p = Player();
         var handle = new GameObject("ruchka");
@@ -213,7 +213,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J7_CornerMarker()
+    public void CornerMarker()
     {
         var p = Player();
         var corner = Box("ugolPovorota", 0, 1, -2.3f, trigger: true);
@@ -253,7 +253,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void J8_MiniGamePlayer()
+    public void MiniGamePlayer()
     {
         var p = MiniPlayer();
         var ladder = Box("lestnica", 2, 1.5f, -2.3f, new Vector3(1, 3, 1), true);

@@ -14,7 +14,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J38_CameraFollow()
+    public void CameraFollow()
     {
         var player = Obj("Igrok", 20, 3);
         var follow = MainCamera().gameObject.AddComponent<kamera>();
@@ -37,7 +37,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J39_TwoDThreeDSwitch()
+    public void TwoDThreeDSwitch()
     {
         var camera = MainCamera();
         camera.orthographic = true;
@@ -52,7 +52,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J40_Menus()
+    public void Menus()
     {
         Host.BuildScenes.AddRange(new[] { "menu", "igra" });
         PlayerPrefs.SetInt("nomerurovny", 3);
@@ -96,7 +96,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J41_EquipmentPanel()
+    public void EquipmentPanel()
     {
         var panel = Obj("snarygenie").AddComponent<snarygenie>();
         panel.ekran = Obj("ekran");
@@ -116,7 +116,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J42_HalfScreenImage()
+    public void HalfScreenImage()
     {
         var image = Obj("image");
         var rect = image.AddComponent<RectTransform>();
@@ -128,7 +128,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J43_LightFade()
+    public void LightFade()
     {
         var light = Obj("svet").AddComponent<Light>();
         light.gameObject.AddComponent<csLightControl>()._lihgt = light;
@@ -141,7 +141,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J44_StoredConsent()
+    public void StoredConsent()
     {
         PlayerPrefs.SetInt("soglasieIgroka", 1);
         var prompt = Obj("soglasie");
@@ -152,7 +152,7 @@ public class ScreenTests : Scene
     }
 
     [Fact]
-    public void J44_AskForConsent()
+    public void AskForConsent()
     {
         var prompt = Obj("soglasie");
         var consent = Obj("analitica").AddComponent<analiticaUnity>();

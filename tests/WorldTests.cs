@@ -5,7 +5,7 @@ using Xunit;
 public class WorldTests : Scene
 {
     [Fact]
-    public void J30_TheNextLevelIsMadeOnce()
+    public void TheNextLevelIsMadeOnce()
     {
         var edge = Box("granica", 0, 5, 0, trigger: true);
         edge.AddComponent<sozdanieNovogoUrovnyBashen>().bashnyPrefab = Prefab("bashnyP");
@@ -19,7 +19,7 @@ public class WorldTests : Scene
     }
 
     [Fact]
-    public void J31_Spikes()
+    public void Spikes()
     {
         for (int seed = 0; seed < 12; seed++)
         {
@@ -34,7 +34,7 @@ public class WorldTests : Scene
     }
 
     [Fact]
-    public void J32_Jar()
+    public void Jar()
     {
         int seed = 0;
         for (; ; seed++)
@@ -64,7 +64,7 @@ public class WorldTests : Scene
     }
 
     [Fact]
-    public void J33_Moss()
+    public void Moss()
     {
         var moss = Obj("moh", 0, 0, 1);
         moss.AddComponent<MeshRenderer>();
@@ -75,7 +75,7 @@ public class WorldTests : Scene
     }
 
     [Fact]
-    public void J34_FloatingRocks()
+    public void FloatingRocks()
     {
         var far = Obj("skala", 0, 0, 6).AddComponent<scriptvozdushnieSkali>();
         var rock = Obj("skala").AddComponent<scriptvozdushnieSkali>();
@@ -92,7 +92,7 @@ public class WorldTests : Scene
     }
 
     [Fact]
-    public void J35_PositionMarkers()
+    public void PositionMarkers()
     {
         var marker = Box("metka", 0, 0, 0, trigger: true);
         marker.AddComponent<Rigidbody>().isKinematic = true;
@@ -106,7 +106,7 @@ public class WorldTests : Scene
     }
 
     [Fact]
-    public void J36_ZLockAndJ37_Bricks()
+    public void ZLockAndBricks()
     {
         var camera = Obj("Main Camera");
         camera.tag = "MainCamera";
